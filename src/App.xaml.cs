@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace NEXO
+{
+    public partial class App : Application
+    {
+    }
+}
