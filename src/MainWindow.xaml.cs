@@ -222,10 +222,6 @@ namespace NEXO
             // With only the button present, Count is 1 and the first tab goes at index 0.
             int newTabIndex = Math.Max(0, TabPanel.Children.Count - 1);
             TabPanel.Children.Insert(newTabIndex, border);
-
-            // The offset grows by one tab width of 56 per tab: index 0 gives a left margin of 5,
-            // index 1 gives 61.
-            AddTabButton.Margin = new Thickness(newTabIndex * 56 + 5, 4, 0, 0);
         }
 
         private void CloseTabButton_Click(object sender, RoutedEventArgs e)
