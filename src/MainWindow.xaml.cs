@@ -73,30 +73,30 @@ namespace NEXO
             await Task.Delay(500);
         }
 
-        private void SetUIElementsVisibility(Visibility visi)
+        private void SetUIElementsVisibility(Visibility visibility)
         {
-            NexoTextBlock.Visibility = visi;
-            StatusEllipse.Visibility = visi;
-            CloseButton.Visibility = visi;
-            MinimizeButton.Visibility = visi;
-            CurrentTab.Visibility = visi;
-            MainPageBtn.Visibility = visi;
-            ScriptListBtn.Visibility = visi;
-            UsrSettingsBtn.Visibility = visi;
-            Line1.Visibility = visi;
-            Line2.Visibility = visi;
-            Line3.Visibility = visi;
-            Line4.Visibility = visi;
-            Line5.Visibility = visi;
-            TerminalIcon.Visibility = visi;
-            RightArrowIcon.Visibility = visi;
+            NexoTextBlock.Visibility = visibility;
+            StatusEllipse.Visibility = visibility;
+            CloseButton.Visibility = visibility;
+            MinimizeButton.Visibility = visibility;
+            CurrentTab.Visibility = visibility;
+            MainPageBtn.Visibility = visibility;
+            ScriptListBtn.Visibility = visibility;
+            UsrSettingsBtn.Visibility = visibility;
+            Line1.Visibility = visibility;
+            Line2.Visibility = visibility;
+            Line3.Visibility = visibility;
+            Line4.Visibility = visibility;
+            Line5.Visibility = visibility;
+            TerminalIcon.Visibility = visibility;
+            RightArrowIcon.Visibility = visibility;
             // This runs on both the hide call and the show call, so the message ends up stamped
             // with the time the interface was revealed.
             string currentTime = DateTime.Now.ToString("HH:mm");
             ConsoleTextBox.Text = $"[{currentTime}] Loaded! ✔️";
-            ConsoleTextBox.Visibility = visi;
-            ClearConsoleBtn.Visibility = visi;
-            AddTabButton.Visibility = visi;
+            ConsoleTextBox.Visibility = visibility;
+            ClearConsoleBtn.Visibility = visibility;
+            AddTabButton.Visibility = visibility;
         }
 
         private void CloseBtn_Click(object sender, RoutedEventArgs e)
