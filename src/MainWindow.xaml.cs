@@ -36,7 +36,7 @@ namespace NEXO
 
             await TypeLoadingText();
 
-            await SmoothlyDeleteLoadingText();
+            await FadeOutLoadingText();
 
             SetUIElementsVisibility(Visibility.Visible);
         }
@@ -61,7 +61,7 @@ namespace NEXO
             }
         }
 
-        private async Task SmoothlyDeleteLoadingText()
+        private async Task FadeOutLoadingText()
         {
             DoubleAnimation fadeOutAnimation = new DoubleAnimation(1, 0, new Duration(TimeSpan.FromSeconds(0.5)));
             fadeOutAnimation.Completed += (s, e) => LoadingTextBlock.Visibility = Visibility.Hidden;
