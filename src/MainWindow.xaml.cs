@@ -2,12 +2,10 @@ using MaterialDesignThemes.Wpf;
 using System;
 using System.Windows;
 using System.Windows.Input;
-using System.Windows.Threading;
 using System.Windows.Media.Animation;
 using System.Windows.Media;
 using System.Threading.Tasks;
 using System.Windows.Controls;
-using NEXO.Properties;
 
 namespace NEXO
 {
