@@ -13,8 +13,6 @@ namespace NEXO
     {
         private string loadingText = "Loading NEXO...";
 
-        private int currentIndex = 0;
-
         private int tabCounter = 0;
 
         public MainWindow()
